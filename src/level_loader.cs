@@ -1,0 +1,35 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Plays the "Start" trigger on the transition animator, waits, then loads the named scene.
+/// </summary>
+public class level_loader : MonoBehaviour
+{
+	public Animator transition;
+	public float transitionTime = 1f;
+
+	public string s;
+
+	// Update is called once per frame
+	void Update()
+	{
+		Input.GetMouseButtonDown(0);
+	}
+
+	public void Zaladuj_level(string st)
+	{
+		StartCoroutine(laduj_Level(st));
+	}
+
+	IEnumerator laduj_Level(string level)
+	{
+		transition.SetTrigger("Start");
+		// The wait is a fixed one second; transitionTime is not used here.
+		yield return new WaitForSeconds(1);
+
+		SceneManager.LoadScene(level);
+	}
+}
