@@ -8,7 +8,8 @@ namespace UnityEngine.UI
 
     public class Text : Graphic
     {
-        public string text = "";
+        string textField = "";
+        public string text { get => textField; set => textField = value ?? ""; }
         public Font font;
     }
 
