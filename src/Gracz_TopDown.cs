@@ -273,9 +273,8 @@ public class Gracz_TopDown : MonoBehaviour
             ttl += Time.deltaTime;
 			if (ttl > 5)
 			{
-				// ttl is not reset here, so the next queued name shows at once at zero alpha until
-				// DodajTekstDoKolejki is called again.
 				kolejkaLokacji.RemoveAt(0);
+				ttl = 0;
 			}
 		}
 		else
