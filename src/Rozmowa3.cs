@@ -73,9 +73,7 @@ public class Rozmowa3 : MonoBehaviour
         if (id != -1 && wyk != null)
         {
             sr.color = new Color(Mathf.Sin(Time.fixedTime * 2) / 4 + 0.5f + 0.25f, Mathf.Sin(Time.fixedTime * 2) / 4 + 0.5f + 0.25f, Mathf.Sin(Time.fixedTime * 2) / 4 + 0.5f + 0.25f);
-            // Sets world Y rather than local Y, so the marker bobs between 3.1 and 3.6 in world
-            // units whatever height the NPC stands at.
-            sr.transform.position = new Vector3(sr.transform.position.x,(Mathf.Sin(Time.fixedTime * 2) + 1)/ 4 + 0.5f + 2.6f,sr.transform.position.z);
+            sr.transform.localPosition = new Vector3(sr.transform.localPosition.x,(Mathf.Sin(Time.fixedTime * 2) + 1)/ 4 + 0.5f + 0.6f,sr.transform.localPosition.z);
         }
         if (i.e)
         {

@@ -59,7 +59,7 @@ public class ZaladujLvl : MonoBehaviour
             Zapisywacz.Zapisz(z);
             // "lst" reloads the current scene and first stores the teleport x,y as the saved
             // position.
-            Zaladuj_level(SceneManager.GetActiveScene().name);
+            Zaladuj_level(SceneManager.GetActiveScene().name, false);
         }
         if (uruchomPoChwili && timer <= 0)
         {
@@ -100,13 +100,12 @@ public class ZaladujLvl : MonoBehaviour
         StartCoroutine(laduj_Level(st));
     }
     /// <summary>
-    /// Waits a fixed 1 second whatever transitionTime is set to; the animator must have a "Start"
-    /// trigger.
+    /// Waits transitionTime seconds; the animator must have a "Start" trigger.
     /// </summary>
     IEnumerator laduj_Level(string level)
     {
         transition.SetTrigger("Start");
-        yield return new WaitForSeconds(1);
+        yield return new WaitForSeconds(transitionTime);
         SceneManager.LoadScene(level);
     }
     public void OnTriggerEnter2D(Collider2D collision)

@@ -27,8 +27,7 @@ public class level_loader : MonoBehaviour
 	IEnumerator laduj_Level(string level)
 	{
 		transition.SetTrigger("Start");
-		// The wait is a fixed one second; transitionTime is not used here.
-		yield return new WaitForSeconds(1);
+		yield return new WaitForSeconds(transitionTime);
 
 		SceneManager.LoadScene(level);
 	}
