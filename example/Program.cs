@@ -46,7 +46,7 @@ void Krok(string opis)
     if (g.podpowiedzi.gameObject.activeSelf) Console.WriteLine("  podpowiedź: " + g.tekst_podpowiedz.text);
     if (g.dymekZO.activeSelf) Console.WriteLine("  " + g.imieRozmowcy.GetComponent<UnityEngine.UI.Text>().text + ": " + g.tekst.text + " [" + g.b1.GetComponentInChildren<UnityEngine.UI.Text>().text + " | " + g.b2.GetComponentInChildren<UnityEngine.UI.Text>().text + "]");
     if (g.dymekBO.activeSelf) Console.WriteLine("  " + g.imieRozmowcy.GetComponent<UnityEngine.UI.Text>().text + ": " + g.tekstBO.text.Replace("\n", " / "));
-    if (g.oz.gameObject.activeSelf) Console.WriteLine("  zadania: " + g.tt.text.Trim().Replace("\n", ", "));
+    if (g.oz.gameObject.activeSelf && g.tt.text != "") Console.WriteLine("  zadania: " + g.tt.text.Trim().Replace("\n", ", "));
     if (g.panelNazwyItemka.activeSelf) Console.WriteLine("  " + g.tekstNazwyItemka.text);
     if (s.drzwi.pc.gameObject.activeSelf) Console.WriteLine("  panel: " + s.drzwi.pc.nazwa.text + " – " + s.drzwi.pc.opis.text + " [" + s.drzwi.pc.przycisk.GetComponentInChildren<UnityEngine.UI.Text>().text + "]");
 }

@@ -151,7 +151,7 @@ namespace UnityEngine.SceneManagement
         public string name { get; internal set; }
     }
 
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     /// <summary>Scenes have no files here: loading one makes it active and, at the end of the frame, the
     /// objects of the scene left are destroyed.</summary>

@@ -16,7 +16,7 @@ public class ZagadkiTesty : TestGry
     static hydraulik_guzik Kafelek(string tag, bool prosty)
     {
         Button b = Przycisk("Kafelek", null);
-        b.tag = tag;
+        b.gameObject.tag = tag;
         hydraulik_guzik k = b.gameObject.AddComponent<hydraulik_guzik>();
         k.czyprosta = prosty;
         return k;
