@@ -28,6 +28,18 @@ public class LadowanieTesty : TestGry
         return zl;
     }
 
+    /// <summary>
+    /// Talks with Kowal through one last bubble that carries kod, then waits for the transition.
+    /// </summary>
+    static void KodKowala(ScenaPrzykladowa s, string kod)
+    {
+        s.kowal.Ds = Dymek("Ruszaj!", kod, koncowy: true);
+        Host.Frame();
+        RozmawiajZKowalem(s);
+        Nacisnij(KeyCode.Return);
+        Host.Play(0.6f);
+    }
+
     [Fact]
     public void PoChwiliZapisujeIWczytujePoPrzejsciu()
     {
@@ -80,13 +92,7 @@ public class LadowanieTesty : TestGry
     public void KodLoadWczytujeScene()
     {
         Ladowacz(s.kowal.gameObject, "LAS");
-        s.kowal.Ds = Dymek("W drogę!", "load", koncowy: true);
-        Host.Frame();
-        s.gracz.transform.position = new Vector3(2.2f, 0);
-        Host.Frame();
-        Nacisnij(KeyCode.E);
-        Nacisnij(KeyCode.Return);
-        Host.Play(0.6f);
+        KodKowala(s, "load");
         Assert.Equal("LAS", Scena);
     }
 
@@ -95,13 +101,7 @@ public class LadowanieTesty : TestGry
     {
         ZaladujLvl zl = Ladowacz(s.kowal.gameObject, "");
         zl.kierunekTeleportacji = new Vector3(30, 4);
-        s.kowal.Ds = Dymek("Hop!", "lst", koncowy: true);
-        Host.Frame();
-        s.gracz.transform.position = new Vector3(2.2f, 0);
-        Host.Frame();
-        Nacisnij(KeyCode.E);
-        Nacisnij(KeyCode.Return);
-        Host.Play(0.6f);
+        KodKowala(s, "lst");
 
         ScenaPrzykladowa nowa = Zbuduj();
         Host.Frame();
@@ -127,13 +127,7 @@ public class LadowanieTesty : TestGry
         ScenaPrzykladowa s2 = Zbuduj();
         Ladowacz(s2.kowal.gameObject, "");
         s2.kowal.gameObject.AddComponent<ZaladujQuiz>().sciezkaJsona = "quiz2.json";
-        s2.kowal.Ds = Dymek("Sprawdzian!", "ls", koncowy: true);
-        Host.Frame();
-        s2.gracz.transform.position = new Vector3(2.2f, 0);
-        Host.Frame();
-        Nacisnij(KeyCode.E);
-        Nacisnij(KeyCode.Return);
-        Host.Play(0.6f);
+        KodKowala(s2, "ls");
         Assert.Equal(("Quiz", "quiz2.json"), (Scena, ZaladujQuiz.path));
     }
 

@@ -14,13 +14,6 @@ public class RozmowaTesty : TestGry
 
     public RozmowaTesty() => s = Zbuduj();
 
-    void Rozmawiaj()
-    {
-        g.transform.position = new Vector3(2.2f, 0);
-        Host.Frame();
-        Nacisnij(KeyCode.E);
-    }
-
     [Fact]
     public void RozmowaZOpcjaDajeZadanieIZapisuje()
     {
@@ -60,7 +53,7 @@ public class RozmowaTesty : TestGry
     {
         s.kowal.ids = new[] { 1 };
         Host.Frame();
-        Rozmawiaj();
+        RozmawiajZKowalem(s);
         Host.Play(1.1f);
         Assert.False(g.dymekZO.activeSelf || g.podpowiedzi.gameObject.activeSelf);
         Assert.Null(GameObject.Find("Wykrzyknik(Clone)"));
@@ -95,7 +88,7 @@ public class RozmowaTesty : TestGry
         Zapis z = Zapisywacz.Wczytaj();
         z.quizy[1] = 8;
         Zapisywacz.Zapisz(z);
-        Rozmawiaj();
+        RozmawiajZKowalem(s);
         Nacisnij(KeyCode.KeypadEnter);
         Assert.Equal(galaz, g.tekstBO.text);
     }
@@ -111,7 +104,7 @@ public class RozmowaTesty : TestGry
         s.kowal.Ds = Dymek("start", "add|item|5&add|zadanie|4&add|zadanie|4&mark|zadanie|1&set|dd|3|t&off|objekt|Beczka&pierwszyraz|Magia", Dymek("dalej"));
         Host.Frame();
         g.mz.zd.obecneZadania.Add(1);
-        Rozmawiaj();
+        RozmawiajZKowalem(s);
         Nacisnij(KeyCode.Return);
 
         Assert.Equal("dalej", g.tekstBO.text);
@@ -130,7 +123,7 @@ public class RozmowaTesty : TestGry
     {
         s.kowal.Ds = Dymek("start", "pauza", Dymek("czekam", "", Dymek("koniec", koncowy: true)));
         Host.Frame();
-        Rozmawiaj();
+        RozmawiajZKowalem(s);
         Nacisnij(KeyCode.Return);
         Assert.Equal("czekam", g.tekstBO.text);
         Nacisnij(KeyCode.Return);
@@ -244,7 +237,7 @@ public class RozmowaTesty : TestGry
         pu.timer = 2;
         s.kowal.Ds = Dymek("1", "add|item|1&wp", Dymek("2", "zsrr", Dymek("3", "pok", Dymek("4", "uk", Dymek("5", "pokt", koncowy: true)))));
         Host.Frame();
-        Rozmawiaj();
+        RozmawiajZKowalem(s);
 
         Nacisnij(KeyCode.Return);
         Host.Frame();
