@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J6, the load half: Gracz_TopDown.Start restores the save in the example's scene.
+/// J6 in the example's scene: Gracz_TopDown.Start restores the save, ZapiszPostac writes it.
 /// </summary>
 public class WczytanieTesty : TestGry
 {
@@ -54,5 +54,24 @@ public class WczytanieTesty : TestGry
         Gracz_TopDown g = s.gracz;
         Assert.All(new[] { g.tekst, g.tekstBO, g.b1.GetComponentInChildren<UnityEngine.UI.Text>(), g.b2.GetComponentInChildren<UnityEngine.UI.Text>(), g.imieRozmowcy.GetComponentInChildren<UnityEngine.UI.Text>() },
             t => Assert.Equal(g.arial, t.font));
+    }
+
+    [Fact]
+    public void ZapiszPostacZapisujeStanGracza()
+    {
+        Zapisywacz.Zapisz(Zapis("LAS"));
+        ScenaPrzykladowa s = ScenaPrzykladowa.Zbuduj();
+        Host.Frame();
+        s.zegarek.zd.obecneZadania.RemoveAt(0);
+        s.zegarek.eq.ekwipunek[3] = true;
+        s.zegarek.zd.wykonaneZadania[6] = true;
+        s.gracz.transform.position = new Vector3(-2, 3);
+        s.gracz.ZapiszPostac();
+
+        Zapis z = Zapisywacz.Wczytaj();
+        Assert.Equal(new[] { 0, -1, -1 }, z.zadaniao.Take(3));
+        Assert.True(z.ekwipunek[2] && z.ekwipunek[3]);
+        Assert.True(z.zadaniaz[5] && z.zadaniaz[6]);
+        Assert.Equal((-2f, 3f, ScenaPrzykladowa.Nazwa), (z.x, z.y, z.nazwaSceny));
     }
 }
