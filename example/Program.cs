@@ -2,6 +2,7 @@
 // player sees at each step.
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "gra-przyklad");
 File.Delete(Application.persistentDataPath + "/z.nre");
@@ -17,7 +18,7 @@ ScenaPrzykladowa.Nacisnij(KeyCode.E);
 Krok("E");
 g.b1a.SetActive(true); // the option button "Tak", as the scene's button would
 Host.Frame();
-Krok("Odpowiadam: " + g.b1.GetComponentInChildren<UnityEngine.UI.Text>().text);
+Krok("Odpowiadam: " + g.b1.GetComponentInChildren<Text>().text);
 ScenaPrzykladowa.Nacisnij(KeyCode.Return);
 Krok("Enter");
 ScenaPrzykladowa.Nacisnij(KeyCode.Return);
@@ -44,9 +45,9 @@ void Krok(string opis)
 {
     Console.WriteLine("== " + opis);
     if (g.podpowiedzi.gameObject.activeSelf) Console.WriteLine("  podpowiedź: " + g.tekst_podpowiedz.text);
-    if (g.dymekZO.activeSelf) Console.WriteLine("  " + g.imieRozmowcy.GetComponent<UnityEngine.UI.Text>().text + ": " + g.tekst.text + " [" + g.b1.GetComponentInChildren<UnityEngine.UI.Text>().text + " | " + g.b2.GetComponentInChildren<UnityEngine.UI.Text>().text + "]");
-    if (g.dymekBO.activeSelf) Console.WriteLine("  " + g.imieRozmowcy.GetComponent<UnityEngine.UI.Text>().text + ": " + g.tekstBO.text.Replace("\n", " / "));
+    if (g.dymekZO.activeSelf) Console.WriteLine("  " + g.imieRozmowcy.GetComponent<Text>().text + ": " + g.tekst.text + " [" + g.b1.GetComponentInChildren<Text>().text + " | " + g.b2.GetComponentInChildren<Text>().text + "]");
+    if (g.dymekBO.activeSelf) Console.WriteLine("  " + g.imieRozmowcy.GetComponent<Text>().text + ": " + g.tekstBO.text.Replace("\n", " / "));
     if (g.oz.gameObject.activeSelf && g.tt.text != "") Console.WriteLine("  zadania: " + g.tt.text.Trim().Replace("\n", ", "));
     if (g.panelNazwyItemka.activeSelf) Console.WriteLine("  " + g.tekstNazwyItemka.text);
-    if (s.drzwi.pc.gameObject.activeSelf) Console.WriteLine("  panel: " + s.drzwi.pc.nazwa.text + " – " + s.drzwi.pc.opis.text + " [" + s.drzwi.pc.przycisk.GetComponentInChildren<UnityEngine.UI.Text>().text + "]");
+    if (s.drzwi.pc.gameObject.activeSelf) Console.WriteLine("  panel: " + s.drzwi.pc.nazwa.text + " – " + s.drzwi.pc.opis.text + " [" + s.drzwi.pc.przycisk.GetComponentInChildren<Text>().text + "]");
 }
