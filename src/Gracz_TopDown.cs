@@ -109,9 +109,11 @@ public class Gracz_TopDown : MonoBehaviour
 
 
 
-		// Rewrites the save with the current scene name so a later load in another scene skips the
-		// stale position.
+		// Rewrites the save with the current scene name and the player's place in it, so a later
+		// load of this scene puts the player here and not at a place from another scene.
 		zap.nazwaSceny = SceneManager.GetActiveScene().name;
+		zap.x = transform.position.x;
+		zap.y = transform.position.y;
 		Zapisywacz.Zapisz(zap);
 
 

@@ -28,9 +28,9 @@ public class Hydraulik : MonoBehaviour
         bool zap = true;
         for (int i = 0; i < pola.Length; i++)
         {
-            // Rounded because euler angles carry float error; stopnie must use the 0 to 359 range
-            // Unity reports.
-            if  (Mathf.Round(pola[i].GetComponent<RectTransform> ().rotation.eulerAngles.z) != stopnie[i])
+            // Rounded because euler angles carry float error, and taken mod 360 so an angle just
+            // below 360 matches 0; stopnie must use the 0 to 359 range Unity reports.
+            if  (Mathf.Round(pola[i].GetComponent<RectTransform> ().rotation.eulerAngles.z) % 360 != stopnie[i])
             {
                 Debug.Log("nie dziala dziala!");
                 zap = false;
@@ -44,20 +44,20 @@ public class Hydraulik : MonoBehaviour
             dopokazania.SetActive(true);
             for (int i = 0; i < pola.Length; i++)
             {
-                if (Mathf.Round(pola[i].GetComponent<RectTransform>().rotation.eulerAngles.z) == stopnie[i] && pola[i].tag == "IBlock")
+                if (Mathf.Round(pola[i].GetComponent<RectTransform>().rotation.eulerAngles.z) % 360 == stopnie[i] && pola[i].tag == "IBlock")
                 {
                     // Sprite order in s: I, L, X, T tiles, then the background at index 4.
                     pola[i].image.sprite = s[0];
                 }
-                if (Mathf.Round(pola[i].GetComponent<RectTransform>().rotation.eulerAngles.z) == stopnie[i] && pola[i].tag == "LBlock")
+                if (Mathf.Round(pola[i].GetComponent<RectTransform>().rotation.eulerAngles.z) % 360 == stopnie[i] && pola[i].tag == "LBlock")
                 {
                     pola[i].image.sprite = s[1];
                 }
-                if (Mathf.Round(pola[i].GetComponent<RectTransform>().rotation.eulerAngles.z) == stopnie[i] && pola[i].tag == "XBlock")
+                if (Mathf.Round(pola[i].GetComponent<RectTransform>().rotation.eulerAngles.z) % 360 == stopnie[i] && pola[i].tag == "XBlock")
                 {
                     pola[i].image.sprite = s[2];
                 }
-                if (Mathf.Round(pola[i].GetComponent<RectTransform>().rotation.eulerAngles.z) == stopnie[i] && pola[i].tag == "TBlock")
+                if (Mathf.Round(pola[i].GetComponent<RectTransform>().rotation.eulerAngles.z) % 360 == stopnie[i] && pola[i].tag == "TBlock")
                 {
                     pola[i].image.sprite = s[3];
                 }

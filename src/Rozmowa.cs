@@ -424,6 +424,7 @@ public class Rozmowa : MonoBehaviour
                     }
                     if (!znaleziono)
                     {
+                        Destroy(wyk);
                         czyMoznaRozmawiac = false;
                     }
                 }

@@ -26,8 +26,6 @@ public class Rozmowa2 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Update assumes oD is set; pressing Enter before the first conversation starts
-        // dereferences a null oD.
         if (i.e)
         {
             rozmowa();
@@ -47,7 +45,7 @@ public class Rozmowa2 : MonoBehaviour
         }
         if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
         {
-            if (!oD.czyDymekMaOpcje)
+            if (oD != null && !oD.czyDymekMaOpcje)
             {
                 obecnyKod = oD.Kod;
                 // The final bubble only hides the panels; oD stays set, so Enter keeps acting on

@@ -45,14 +45,15 @@ public class ZaladujLvl : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // obecnyKod stays at "load" while the transition runs, so this starts a new coroutine
-        // every frame until the scene changes.
+        // The code is cleared once acted on, so the load is started once.
         if(roz != null && roz.obecnyKod == "load")
         {
+            roz.obecnyKod = "";
             Zaladuj_level(nazwa);
         }
         if (roz != null && roz.obecnyKod == "lst")
         {
+            roz.obecnyKod = "";
             Zapis z = Zapisywacz.Wczytaj();
             z.x = kierunekTeleportacji.x;
             z.y = kierunekTeleportacji.y;
@@ -63,14 +64,16 @@ public class ZaladujLvl : MonoBehaviour
         }
         if (uruchomPoChwili && timer <= 0)
         {
+            uruchomPoChwili = false;
             Zaladuj_level(nazwa);
         }
         if(przyInterakcji && i.e)
         {
+            i.e = false;
             Zaladuj_level(nazwa);
         }
-        // Whenever this is true the line before it is true as well, so the load is requested twice
-        // in the same frame.
+        // i.e is cleared above, so this adds no second load; Zaladuj_level itself stores the
+        // teleport target when czytel is set.
         if(czytel && przyInterakcji && i.e)
         {
             Zaladuj_level(nazwa);

@@ -32,9 +32,10 @@ public class ZaladujQuiz : MonoBehaviour
             path = sciezkaJsona;
             zl.Zaladuj_level("Quiz");
         }
-        // Fires every frame while the code stays "ls", much like "load" in ZaladujLvl.
+        // The code is cleared once acted on, as "load" is in ZaladujLvl.
         if (r != null && r.obecnyKod == "ls")
         {
+            r.obecnyKod = "";
             Debug.Log("00221");
             path = sciezkaJsona;
             zl.Zaladuj_level("Quiz");

@@ -52,9 +52,11 @@ public class LadowanieTesty : TestGry
         Assert.False(przejscie.GetBool("Start"));
         Host.Play(0.2f);
         Assert.True(przejscie.GetBool("Start"));
+        s.gracz.transform.position = new Vector3(-1, 2);
+        Host.Play(0.1f);
         Assert.Equal(1, Zapisywacz.Wczytaj().x);
         Assert.Equal(Nazwa, Scena);
-        Host.Play(0.5f);
+        Host.Play(0.4f);
         Assert.Equal("LAS", Scena);
     }
 
@@ -68,6 +70,7 @@ public class LadowanieTesty : TestGry
         Host.Play(0.1f);
         Assert.Equal("Kliknij E, aby wykonać akcję", s.gracz.tekst_podpowiedz.text);
         Nacisnij(KeyCode.E);
+        Assert.False(zl.GetComponent<Interakcja>().e);
         Host.Play(0.6f);
         Assert.Equal("LAS", Scena);
         Zapis z = Zapisywacz.Wczytaj();
@@ -91,9 +94,13 @@ public class LadowanieTesty : TestGry
     [Fact]
     public void KodLoadWczytujeScene()
     {
-        Ladowacz(s.kowal.gameObject, "LAS");
+        ZaladujLvl zl = Ladowacz(s.kowal.gameObject, "LAS");
+        zl.transitionTime = 1;
         KodKowala(s, "load");
+        s.gracz.transform.position = new Vector3(-3, 0);
+        Host.Play(0.5f);
         Assert.Equal("LAS", Scena);
+        Assert.Equal(2.2f, Zapisywacz.Wczytaj().x);
     }
 
     [Fact]

@@ -152,6 +152,13 @@ public class RozmowaTesty : TestGry
         r.Ds.czyDymekMaOpcje = true;
         r.Ds.no2 = "Idę";
         Host.Frame();
+        // Enter before the first talk does nothing and throws nothing.
+        TextWriter stderr = Console.Error;
+        StringWriter bledy = new StringWriter();
+        Console.SetError(bledy);
+        Nacisnij(KeyCode.Return);
+        Console.SetError(stderr);
+        Assert.Equal("", bledy.ToString());
         Nacisnij(KeyCode.E);
         Assert.True(r.dymekZO.activeSelf);
         Assert.Equal("Stój!", r.tekst.text);

@@ -42,6 +42,12 @@ public class WczytanieTesty : TestGry
         Assert.Equal(0, s.gracz.transform.position.x);
         Assert.True(s.zegarek.eq.ekwipunek[2]);
         Assert.Equal(ScenaPrzykladowa.Nazwa, Zapisywacz.Wczytaj().nazwaSceny);
+
+        // The scene loaded again: the place from the other scene stays behind.
+        Host.Reset(ScenaPrzykladowa.Nazwa);
+        s = ScenaPrzykladowa.Zbuduj();
+        Host.Frame();
+        Assert.Equal(0, s.gracz.transform.position.x);
     }
 
     [Fact]

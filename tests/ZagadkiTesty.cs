@@ -25,10 +25,11 @@ public class ZagadkiTesty : TestGry
     [Fact]
     public void RurySieObracajaAUlozoneDajaNagrode()
     {
-        hydraulik_guzik prosty = Kafelek("IBlock", true), kolano = Kafelek("LBlock", false);
+        hydraulik_guzik prosty = Kafelek("IBlock", true), kolano = Kafelek("LBlock", false), trojnik = Kafelek("TBlock", false);
+        trojnik.transform.rotation = Quaternion.Euler(0, 0, 359.9999f);
         Hydraulik h = Obiekt("Hydraulik").AddComponent<Hydraulik>();
-        h.pola = new[] { prosty.GetComponent<Button>(), kolano.GetComponent<Button>() };
-        h.stopnie = new[] { 90, 270 };
+        h.pola = new[] { prosty.GetComponent<Button>(), kolano.GetComponent<Button>(), trojnik.GetComponent<Button>() };
+        h.stopnie = new[] { 90, 270, 0 };
         h.s = Enumerable.Range(0, 5).Select(_ => new Sprite()).ToArray();
         h.tlo = Ui<Image>("Tlo");
         h.dopokazania = Obiekt("Nagroda", aktywny: false);
@@ -47,6 +48,7 @@ public class ZagadkiTesty : TestGry
         Assert.True(h.dopokazania.activeSelf);
         Assert.Equal(h.s[0], prosty.GetComponent<Image>().sprite);
         Assert.Equal(h.s[1], kolano.GetComponent<Image>().sprite);
+        Assert.Equal(h.s[3], trojnik.GetComponent<Image>().sprite);
         Assert.Equal(h.s[4], h.tlo.sprite);
     }
 
