@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The player: J1 walk, J2 room camera, J3 interact, J4 location banner, J5 quest list.
+/// The player: walk, room camera, interact, location banner, quest list.
 /// </summary>
 public class GraczTesty : TestGry
 {

@@ -4,7 +4,7 @@ using Xunit;
 using static ScenaPrzykladowa;
 
 /// <summary>
-/// Scene loading: J19 ZaladujLvl, J20 ZaladujQuiz, J21 level_loader and loader.
+/// Scene loading: ZaladujLvl, ZaladujQuiz, level_loader and loader.
 /// </summary>
 public class LadowanieTesty : TestGry
 {

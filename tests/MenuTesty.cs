@@ -6,7 +6,7 @@ using Xunit;
 using static ScenaPrzykladowa;
 
 /// <summary>
-/// Screens: J22 main menu, J23 settings, J27 the watch.
+/// Screens: main menu, settings, the watch.
 /// </summary>
 public class MenuTesty : TestGry
 {

@@ -4,8 +4,8 @@ using Xunit;
 using static ScenaPrzykladowa;
 
 /// <summary>
-/// Dialogues: J7 Rozmowa (options, Enter and Space, the end, the quest gate, the codes, pauza), J8
-/// Rozmowa2, J9 Rozmowa3, J10 the code listeners.
+/// Dialogues: Rozmowa (options, Enter and Space, the end, the quest gate, the codes, pauza),
+/// Rozmowa2, Rozmowa3, the code listeners.
 /// </summary>
 public class RozmowaTesty : TestGry
 {

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The world: J11 item, J12 door, J13 Pokazywacz, J14 stall, J24 Esc, J25 ZchowajPoPok, J26 scrolling.
+/// The world: item, door, Pokazywacz, stall, Esc, ZchowajPoPok, scrolling.
 /// </summary>
 public class SwiatTesty : TestGry
 {

@@ -2,7 +2,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J6 in the example's scene: Gracz_TopDown.Start restores the save, ZapiszPostac writes it.
+/// Save and load in the example's scene: Gracz_TopDown.Start restores the save, ZapiszPostac
+/// writes it.
 /// </summary>
 public class WczytanieTesty : TestGry
 {

@@ -4,7 +4,7 @@ using Xunit;
 using static ScenaPrzykladowa;
 
 /// <summary>
-/// Puzzles and quests: J15 pipes, J16 map, J17 MarkQuestScena, J18 KoniecGry.
+/// Puzzles and quests: pipes, map, MarkQuestScena, KoniecGry.
 /// </summary>
 public class ZagadkiTesty : TestGry
 {
