@@ -19,8 +19,7 @@ public class Zapisywacz
         {
             try
             {
-                Zapis z = JsonUtility.FromJson<Zapis>(File.ReadAllText(sciezka));
-                return z;
+                return JsonUtility.FromJson<Zapis>(File.ReadAllText(sciezka));
             }
             catch (System.ArgumentException)
             {
