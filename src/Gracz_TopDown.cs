@@ -33,8 +33,8 @@ public class Gracz_TopDown : MonoBehaviour
     public Animator an;
 
 	public GameObject panelNazwyLokacji;
-	private Image pnlp;
-	private Text pnlt;
+	private Image obrazPaneluLokacji;
+	private Text tekstPaneluLokacji;
 	private float ttl;
 	private List<string> kolejkaLokacji = new List<string>();
 
@@ -74,8 +74,8 @@ public class Gracz_TopDown : MonoBehaviour
 		mz.gameObject.SetActive(true);
 
 		rb = rb.GetComponent<Rigidbody2D>();
-		pnlp = panelNazwyLokacji.GetComponent<Image>();
-		pnlt = panelNazwyLokacji.GetComponentInChildren<Text>();
+		obrazPaneluLokacji = panelNazwyLokacji.GetComponent<Image>();
+		tekstPaneluLokacji = panelNazwyLokacji.GetComponentInChildren<Text>();
 
 
 		Zapis zap = Zapisywacz.Wczytaj();
@@ -258,19 +258,19 @@ public class Gracz_TopDown : MonoBehaviour
 	{
 		if(kolejkaLokacji.Count > 0)
 		{
-            pnlt.text = kolejkaLokacji[0];
+            tekstPaneluLokacji.text = kolejkaLokacji[0];
 			// About 1.57 seconds before the 5-second end, where the fade-out sine starts at 1 and
 			// falls to 0 at ttl = 5.
 			if (ttl > 3.429203539f)
 			{
-				pnlp.color = new Color(1, 1, 1, Mathf.Sin(Mathf.Clamp(ttl - 5 + Mathf.PI, 0, ttl - 5 + (1.5f * Mathf.PI))));
-				pnlt.color = new Color(1, 1, 1, Mathf.Sin(Mathf.Clamp(ttl - 5 + Mathf.PI, 0, ttl - 5 + (1.5f * Mathf.PI))));
+				obrazPaneluLokacji.color = new Color(1, 1, 1, Mathf.Sin(Mathf.Clamp(ttl - 5 + Mathf.PI, 0, ttl - 5 + (1.5f * Mathf.PI))));
+				tekstPaneluLokacji.color = new Color(1, 1, 1, Mathf.Sin(Mathf.Clamp(ttl - 5 + Mathf.PI, 0, ttl - 5 + (1.5f * Mathf.PI))));
 			}
 			else
 			{
                 // Fades in over the first half pi seconds, about 1.57, then holds full opacity.
-                pnlp.color = new Color(1, 1, 1, Mathf.Sin(Mathf.Clamp(ttl, 0, 0.5f * Mathf.PI)));
-				pnlt.color = new Color(1, 1, 1, Mathf.Sin(Mathf.Clamp(ttl, 0, 0.5f * Mathf.PI)));
+                obrazPaneluLokacji.color = new Color(1, 1, 1, Mathf.Sin(Mathf.Clamp(ttl, 0, 0.5f * Mathf.PI)));
+				tekstPaneluLokacji.color = new Color(1, 1, 1, Mathf.Sin(Mathf.Clamp(ttl, 0, 0.5f * Mathf.PI)));
 			}
             ttl += Time.deltaTime;
 			if (ttl > 5)
@@ -281,8 +281,8 @@ public class Gracz_TopDown : MonoBehaviour
 		}
 		else
 		{
-			pnlp.color = new Color(1, 1, 1, 0);
-			pnlt.color = new Color(1, 1, 1, 0);
+			obrazPaneluLokacji.color = new Color(1, 1, 1, 0);
+			tekstPaneluLokacji.color = new Color(1, 1, 1, 0);
 		}
 	}
 

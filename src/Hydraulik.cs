@@ -25,7 +25,7 @@ public class Hydraulik : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        bool zap = true;
+        bool czyUlozone = true;
         for (int i = 0; i < pola.Length; i++)
         {
             // Rounded because euler angles carry float error, and taken mod 360 so an angle just
@@ -33,12 +33,12 @@ public class Hydraulik : MonoBehaviour
             if  (Mathf.Round(pola[i].GetComponent<RectTransform> ().rotation.eulerAngles.z) % 360 != stopnie[i])
             {
                 Debug.Log("nie dziala dziala!");
-                zap = false;
+                czyUlozone = false;
             }
         }
         // When solved, shows the reward object and swaps tiles and background to the solved
         // sprites by tag.
-        if(zap)
+        if(czyUlozone)
         {
             Debug.Log("Dziala dziala!");
             dopokazania.SetActive(true);

@@ -5,7 +5,7 @@ public class NewBehaviourScript : MonoBehaviour
 {
     Rozmowa r;
     public GameObject g;
-    string pk;
+    string poprzedniKod;
     // Use this for initialization
     void Start()
     {
@@ -16,7 +16,7 @@ public class NewBehaviourScript : MonoBehaviour
     void Update()
     {
         // Acts only when the code changes, so the effect fires once per new code.
-        if (r.obecnyKod != pk)
+        if (r.obecnyKod != poprzedniKod)
         {
             // Codes can combine several parts separated by &.
             string[] bits = r.obecnyKod.Split('&');
@@ -29,6 +29,6 @@ public class NewBehaviourScript : MonoBehaviour
             }
         }
 
-        pk = r.obecnyKod; 
+        poprzedniKod = r.obecnyKod; 
     }
 }

@@ -6,7 +6,7 @@ public class PokazywaczoUkrywacz : MonoBehaviour
 {
     Rozmowa r;
     public GameObject go;
-    string lk;
+    string poprzedniKod;
     public float timer = 1;
 
 
@@ -14,11 +14,11 @@ public class PokazywaczoUkrywacz : MonoBehaviour
     {
         r = gameObject.GetComponent<Rozmowa>();
         // The starting code is stored so a code present at load does not trigger anything.
-        lk = r.obecnyKod;
+        poprzedniKod = r.obecnyKod;
     }
     void Update()
     {
-        if (lk != r.obecnyKod)
+        if (poprzedniKod != r.obecnyKod)
         {
             if (r.obecnyKod == "pok")
             {
@@ -34,7 +34,7 @@ public class PokazywaczoUkrywacz : MonoBehaviour
             {
                 StartCoroutine(czekaj());
             }
-            lk = r.obecnyKod;
+            poprzedniKod = r.obecnyKod;
         }
     }
 

@@ -20,10 +20,10 @@ public class Rozmowa : MonoBehaviour
     private Text tekstBO;
     private Image postacDialog;
     private GameObject b1a, b2a;
-    private Dymek oD;
+    private Dymek obecnyDymek;
     public Dymek Ds;
     private SpriteRenderer sp, sr;
-    private bool rmm;
+    private bool czyTrwaRozmowa;
     public string obecnyKod;
     private Gracz_TopDown g;
     private GameObject wyk;
@@ -102,57 +102,57 @@ public class Rozmowa : MonoBehaviour
             rozmowa();
             i.e = false;
         }
-        if(oD != null)
+        if(obecnyDymek != null)
         {
             // b1a and b2a act as flags set active by the option buttons; they are read and reset
             // here, and the bubble's code is recorded before jumping to branch 1 or 2.
             if (b1a.active)
             {
-                obecnyKod = oD.Kod;
-                generujDymek(oD.d1);
+                obecnyKod = obecnyDymek.Kod;
+                generujDymek(obecnyDymek.d1);
                 b1a.SetActive(false);
             }
             if (b2a.active)
             {
-                obecnyKod = oD.Kod;
-                generujDymek(oD.d2);
+                obecnyKod = obecnyDymek.Kod;
+                generujDymek(obecnyDymek.d2);
                 b2a.SetActive(false);
             }
             if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter) || Input.GetKeyDown(KeyCode.Space))
             {
                 // Bubbles with options only advance through the buttons; Enter and Space are
                 // ignored for them.
-                if (!czyRozmowaJestPauzowana && !oD.czyDymekMaOpcje)
+                if (!czyRozmowaJestPauzowana && !obecnyDymek.czyDymekMaOpcje)
                 {
-                    obecnyKod = oD.Kod;
+                    obecnyKod = obecnyDymek.Kod;
                     // If the code already jumped to another bubble, the normal advance must be
                     // skipped or it would overwrite that jump.
                     if (!handlerKodow(obecnyKod))
                     {
-                        if (oD.czyToDymekKoncowy)
+                        if (obecnyDymek.czyToDymekKoncowy)
                         {
                             dymekZO.SetActive(false);
                             dymekBO.SetActive(false);
                             postacDialog.gameObject.SetActive(false);
                             imieRozmowcy.SetActive(false);
                             // Ending order matters: the UI is hidden and the player unlocked
-                            // before oD is cleared, and the state is saved last.
-                            rmm = false;
+                            // before obecnyDymek is cleared, and the state is saved last.
+                            czyTrwaRozmowa = false;
                             g.blokGracza = false;
-                            oD = null;
+                            obecnyDymek = null;
                             g.ZapiszPostac();
                             Debug.Log("graczUwolniony");
                         }
                         else
                         {
-                            generujDymek(oD.d1);
+                            generujDymek(obecnyDymek.d1);
                         }
                     }
                 }
             }
             // Keeps the portrait synced to the NPC's current sprite, so animated sprites show in
             // the dialogue.
-            if(rmm == true && sp != null)
+            if(czyTrwaRozmowa == true && sp != null)
             {
                 postacDialog.sprite = sp.sprite;
             }
@@ -167,7 +167,7 @@ public class Rozmowa : MonoBehaviour
         obecnyKod = "";
         generujDymek(Ds);
         Debug.Log(obecnyKod + "000");
-        rmm = true;
+        czyTrwaRozmowa = true;
         g.blokGracza = true;
     }
     /// <summary>
@@ -179,7 +179,7 @@ public class Rozmowa : MonoBehaviour
     {
         dymekZO.SetActive(false);
         dymekBO.SetActive(false);
-        oD = d;
+        obecnyDymek = d;
         if (d.czyDymekMaOpcje)
         {
             tekst.text = d.tekst.Replace("<br>", "\n");
@@ -206,64 +206,64 @@ public class Rozmowa : MonoBehaviour
     /// </summary>
     bool handlerKodow(string kod) //Metoda obsługująca wykonywanie kodów dotyczących rozmów; zwraca czy modyfikuje ona dymek, z którego wywołana została
     {
-        string[] rz1 = kod.Split('&'); //podział na poszczególne kody
-        foreach (string rz2 in rz1)
+        string[] kody = kod.Split('&'); //podział na poszczególne kody
+        foreach (string pojedynczyKod in kody)
         {
-            string[] lk1 = rz2.Split('|'); //podział na    ewentualne składowe kodu
-            switch (lk1[0])
+            string[] skladowe = pojedynczyKod.Split('|'); //podział na    ewentualne składowe kodu
+            switch (skladowe[0])
             {
                 case "if": //1) Jeżeli|a zostanie spełnione to wykonaj c. W przeciwnym wypadku wykonaj c lub b
                     {
-                        switch (lk1[1])
+                        switch (skladowe[1])
                         {
                             case "quiz":
                                 // Example "if|quiz|3|8": bubble d1 if quiz 3's saved score is at
                                 // least 8, otherwise d2. Indices and numbers go through int.Parse,
                                 // so bad text throws.
-                                if (Zapisywacz.Wczytaj().quizy[int.Parse(lk1[2])] >= int.Parse(lk1[3]))
+                                if (Zapisywacz.Wczytaj().quizy[int.Parse(skladowe[2])] >= int.Parse(skladowe[3]))
                                 {
-                                    generujDymek(oD.d1);
+                                    generujDymek(obecnyDymek.d1);
                                 }
                                 else
                                 {
-                                    generujDymek(oD.d2);
+                                    generujDymek(obecnyDymek.d2);
                                 }
                                 return true;
-                            case "item"://a) Posiadanie przedmiotu o wskazanym indeksie. lk1[2]
-                                if (g.mz.eq.ekwipunek[int.Parse(lk1[2])])
+                            case "item"://a) Posiadanie przedmiotu o wskazanym indeksie. skladowe[2]
+                                if (g.mz.eq.ekwipunek[int.Parse(skladowe[2])])
                                 {
-                                    generujDymek(oD.d1);
+                                    generujDymek(obecnyDymek.d1);
                                 }
                                 else
                                 {
-                                    generujDymek(oD.d2);
+                                    generujDymek(obecnyDymek.d2);
                                 }
                                 return true;
                             case "zadanie":
-                                switch (lk1[2])
+                                switch (skladowe[2])
                                 { 
-                                    case "wykonane": //b) Wykonanie zadania o wskazanym indeksie. lk1[3]
-                                        if (g.mz.zd.wykonaneZadania[int.Parse(lk1[3])])
+                                    case "wykonane": //b) Wykonanie zadania o wskazanym indeksie. skladowe[3]
+                                        if (g.mz.zd.wykonaneZadania[int.Parse(skladowe[3])])
                                         {
-                                            generujDymek(oD.d1);
+                                            generujDymek(obecnyDymek.d1);
                                         }
                                         else
                                         {
-                                            generujDymek(oD.d2);
+                                            generujDymek(obecnyDymek.d2);
                                         }
                                         return true;
-                                    case "robione"://c) Czy jest obecnie wykonywane zadanie o wskazanym indeksie? lk1[3]
+                                    case "robione"://c) Czy jest obecnie wykonywane zadanie o wskazanym indeksie? skladowe[3]
                                         // The index is parsed again on every loop pass; the result
                                         // is the same each time.
                                         for(int i=0;i<g.mz.zd.obecneZadania.Count;i++)
                                         {
-                                            if(g.mz.zd.obecneZadania[i] == int.Parse(lk1[3]))
+                                            if(g.mz.zd.obecneZadania[i] == int.Parse(skladowe[3]))
                                             {
-                                                generujDymek(oD.d1);
+                                                generujDymek(obecnyDymek.d1);
                                                 return true;
                                             }
                                         }
-                                        generujDymek(oD.d2);
+                                        generujDymek(obecnyDymek.d2);
                                         return true;
                                 }
                                 break;
@@ -272,11 +272,11 @@ public class Rozmowa : MonoBehaviour
                     }
                 case "add":
                 {
-                        switch (lk1[1])
+                        switch (skladowe[1])
                         {
                                 case "item": //2) Dodaj przedmiot o wskazanym indeksie.
                             {
-                                g.mz.eq.ekwipunek[int.Parse(lk1[2])] = true;
+                                g.mz.eq.ekwipunek[int.Parse(skladowe[2])] = true;
                                 break;
                             }
                                 case "zadanie": //3) Dodaj zadanie o wskazanym indeksie i powiąż do niego dymek, jeżeli go nie ma w pamięci
@@ -286,7 +286,7 @@ public class Rozmowa : MonoBehaviour
                                 bool czyDodawac=true;
                                 for (int i = 0; i < g.mz.zd.obecneZadania.Count; i++)
                                 {
-                                    if(g.mz.zd.obecneZadania[i] == int.Parse(lk1[2]))
+                                    if(g.mz.zd.obecneZadania[i] == int.Parse(skladowe[2]))
                                     {
                                         czyDodawac = false;
                                     }
@@ -295,7 +295,7 @@ public class Rozmowa : MonoBehaviour
                                 {
                                     break;
                                 }
-                                    g.mz.zd.obecneZadania.Add(int.Parse(lk1[2]));
+                                    g.mz.zd.obecneZadania.Add(int.Parse(skladowe[2]));
                                 break;
                             }
                         }
@@ -303,7 +303,7 @@ public class Rozmowa : MonoBehaviour
                 }
                     case "mark":
                         {
-                            switch (lk1[1])
+                            switch (skladowe[1])
                             {
                                 case "zadanie": //3) Oznacz jako wykonane o wskazanym indeksie
                                     {
@@ -313,12 +313,12 @@ public class Rozmowa : MonoBehaviour
                                         // done even if it was never current.
                                         for (int i = 0; i < g.mz.zd.obecneZadania.Count; i++)
                                             {
-                                                if (g.mz.zd.obecneZadania[i] == int.Parse(lk1[2]))
+                                                if (g.mz.zd.obecneZadania[i] == int.Parse(skladowe[2]))
                                                 {
                                                     g.mz.zd.obecneZadania.RemoveAt(i);
                                                 }
                                             }
-                                            g.mz.zd.wykonaneZadania[int.Parse(lk1[2])] = true;
+                                            g.mz.zd.wykonaneZadania[int.Parse(skladowe[2])] = true;
                                         break;
                                     }
                             }
@@ -326,13 +326,13 @@ public class Rozmowa : MonoBehaviour
                         }
                     case "off": // 4) Wyłącza obiekt z scenie
                         {
-                            switch (lk1[1])
+                            switch (skladowe[1])
                             {
                                 case "objekt":
                                     {
                                         // The object is looked up by tag, so only active tagged
                                         // objects are found; a missing tag throws.
-                                        GameObject.FindGameObjectWithTag(lk1[2]).SetActive(false);
+                                        GameObject.FindGameObjectWithTag(skladowe[2]).SetActive(false);
                                         break;
                                     }
                             }
@@ -340,28 +340,28 @@ public class Rozmowa : MonoBehaviour
                         }
                     case "pierwszyraz": // 5) jeżeli npc porozmawiano po raz pierwszy to pojawia się magia
                         {
-                            StartCoroutine(czekaj(lk1[1]));
+                            StartCoroutine(czekaj(skladowe[1]));
                             break;
                         }
                     case "set": // 6) ustawianie wartości dodatkowych
                         {
-                            switch (lk1[1])
+                            switch (skladowe[1])
                             {
                                 case "dd":
                                 {
                                     Zapis z = Zapisywacz.Wczytaj();
                                     // The value must be exactly "t" or "f"; any other text leaves
                                     // the flag unchanged but still saves.
-                                    if (lk1[3] == "t")
+                                    if (skladowe[3] == "t")
                                     {
-                                        z.dodatkoweDane[int.Parse(lk1[2])] = true;
+                                        z.dodatkoweDane[int.Parse(skladowe[2])] = true;
                                     }
-                                    else if (lk1[3] == "f")
+                                    else if (skladowe[3] == "f")
                                     {
-                                        z.dodatkoweDane[int.Parse(lk1[2])] = false;
+                                        z.dodatkoweDane[int.Parse(skladowe[2])] = false;
                                     }
                                     Zapisywacz.Zapisz(z);
-                                    Debug.Log("Ustawiono " + lk1[2] + " na " + z.dodatkoweDane[int.Parse(lk1[2])]);
+                                    Debug.Log("Ustawiono " + skladowe[2] + " na " + z.dodatkoweDane[int.Parse(skladowe[2])]);
                                     break;
                                 }
                             }

@@ -13,7 +13,7 @@ public class Rozmowa2 : MonoBehaviour
     public Text tekst;
     public Button b1, b2;
     public Text tekstBO;
-    private Dymek oD;
+    private Dymek obecnyDymek;
     public Dymek Ds;
     public GameObject b1a,b2a;
     public string obecnyKod;
@@ -33,24 +33,24 @@ public class Rozmowa2 : MonoBehaviour
         }
         if (b1a.active)
         {
-            obecnyKod = oD.Kod;
-            generujDymek(oD.d1);
+            obecnyKod = obecnyDymek.Kod;
+            generujDymek(obecnyDymek.d1);
             b1a.SetActive(false);
         }
         if (b2a.active)
         {
-            obecnyKod = oD.Kod;
-            generujDymek(oD.d2);
+            obecnyKod = obecnyDymek.Kod;
+            generujDymek(obecnyDymek.d2);
             b2a.SetActive(false);
         }
         if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter))
         {
-            if (oD != null && !oD.czyDymekMaOpcje)
+            if (obecnyDymek != null && !obecnyDymek.czyDymekMaOpcje)
             {
-                obecnyKod = oD.Kod;
-                // The final bubble only hides the panels; oD stays set, so Enter keeps acting on
-                // it.
-                if (oD.czyToDymekKoncowy == true)
+                obecnyKod = obecnyDymek.Kod;
+                // The final bubble only hides the panels; obecnyDymek stays set, so Enter keeps
+                // acting on it.
+                if (obecnyDymek.czyToDymekKoncowy == true)
                 {
                     dymekZO.SetActive(false);
                     dymekBO.SetActive(false);
@@ -58,7 +58,7 @@ public class Rozmowa2 : MonoBehaviour
                 }
                 else
                 {
-                    generujDymek(oD.d1);
+                    generujDymek(obecnyDymek.d1);
                 }
             }
         }
@@ -73,7 +73,7 @@ public class Rozmowa2 : MonoBehaviour
     {
         dymekZO.SetActive(false);
         dymekBO.SetActive(false);
-        oD = d;
+        obecnyDymek = d;
         if (d.czyDymekMaOpcje)
         {
             tekst.text = d.tekst;

@@ -17,10 +17,10 @@ public class Rozmowa3 : MonoBehaviour
     private Text tekstBO;
     private Image postacDialog;
     private GameObject b1a, b2a;
-    private Dymek oD;
+    private Dymek obecnyDymek;
     public Dymek Ds;
     private SpriteRenderer sp, sr;
-    private bool rmm;
+    private bool czyTrwaRozmowa;
     public string obecnyKod;
     private Gracz_TopDown g;
     private GameObject wyk;
@@ -90,47 +90,47 @@ public class Rozmowa3 : MonoBehaviour
             rozmowa();
             i.e = false;
         }
-        if(oD != null)
+        if(obecnyDymek != null)
         {
             if (b1a.active)
             {
-                obecnyKod = oD.Kod;
-                generujDymek(oD.d1);
+                obecnyKod = obecnyDymek.Kod;
+                generujDymek(obecnyDymek.d1);
                 b1a.SetActive(false);
             }
             if (b2a.active)
             {
-                obecnyKod = oD.Kod;
-                generujDymek(oD.d2);
+                obecnyKod = obecnyDymek.Kod;
+                generujDymek(obecnyDymek.d2);
                 b2a.SetActive(false);
             }
             if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter) || Input.GetKeyDown(KeyCode.Space))
             {
-                if (!oD.czyDymekMaOpcje)
+                if (!obecnyDymek.czyDymekMaOpcje)
                 {
-                    obecnyKod = oD.Kod;
+                    obecnyKod = obecnyDymek.Kod;
                     if (!handlerKodow(obecnyKod))
                     {
-                        if (oD.czyToDymekKoncowy)
+                        if (obecnyDymek.czyToDymekKoncowy)
                         {
                             dymekZO.SetActive(false);
                             dymekBO.SetActive(false);
                             postacDialog.gameObject.SetActive(false);
                             imieRozmowcy.SetActive(false);
-                            rmm = false;
+                            czyTrwaRozmowa = false;
                             g.blokGracza = false;
-                            oD = null;
+                            obecnyDymek = null;
                             g.ZapiszPostac();
                             Debug.Log("graczUwolniony");
                         }
                         else
                         {
-                            generujDymek(oD.d1);
+                            generujDymek(obecnyDymek.d1);
                         }
                     }
                 }
             }
-            if(rmm == true && sp != null)
+            if(czyTrwaRozmowa == true && sp != null)
             {
                 postacDialog.sprite = sp.sprite;
             }
@@ -142,14 +142,14 @@ public class Rozmowa3 : MonoBehaviour
         Debug.Log("graczZatrzymany");
         generujDymek(Ds);
         Debug.Log(obecnyKod + "000");
-        rmm = true;
+        czyTrwaRozmowa = true;
         g.blokGracza = true;
     }
     void generujDymek(Dymek d)
     {
         dymekZO.SetActive(false);
         dymekBO.SetActive(false);
-        oD = d;
+        obecnyDymek = d;
         if (d.czyDymekMaOpcje)
         {
             tekst.text = d.tekst.Replace("<br>", "\n");
@@ -175,57 +175,57 @@ public class Rozmowa3 : MonoBehaviour
     /// </summary>
     bool handlerKodow(string kod) //Metoda obsługująca wykonywanie kodów dotyczących rozmów; zwraca czy modyfikuje ona dymek, z którego wywołana została
     {
-        string[] lk1 = kod.Split('|'); //podział na    ewentualne składowe kodu
-        switch (lk1[0])
+        string[] skladowe = kod.Split('|'); //podział na    ewentualne składowe kodu
+        switch (skladowe[0])
         {
             case "if": //1) Jeżeli|a zostanie spełnione to wykonaj c. W przeciwnym wypadku wykonaj c lub b
                 {
-                        switch (lk1[1])
+                        switch (skladowe[1])
                         {
-                            case "item"://a) Posiadanie przedmiotu o wskazanym indeksie. lk1[2]
-                                if (g.mz.eq.ekwipunek[int.Parse(lk1[2])])
+                            case "item"://a) Posiadanie przedmiotu o wskazanym indeksie. skladowe[2]
+                                if (g.mz.eq.ekwipunek[int.Parse(skladowe[2])])
                                 {
-                                    generujDymek(oD.d1);
+                                    generujDymek(obecnyDymek.d1);
                                 }
                                 else
                                 {
-                                    generujDymek(oD.d2);
+                                    generujDymek(obecnyDymek.d2);
                                 }
                                 // Falls through to the "return true" below, so the jump is kept.
                                 break;
                             case "zadanie":
-                                switch (lk1[2])
+                                switch (skladowe[2])
                                 {
-                                    case "wykonane": //b) Wykonanie zadania o wskazanym indeksie. lk1[3]
-                                        if (g.mz.zd.wykonaneZadania[int.Parse(lk1[3])])
+                                    case "wykonane": //b) Wykonanie zadania o wskazanym indeksie. skladowe[3]
+                                        if (g.mz.zd.wykonaneZadania[int.Parse(skladowe[3])])
                                         {
-                                            generujDymek(oD.d1);
+                                            generujDymek(obecnyDymek.d1);
                                         }
                                         else
                                         {
-                                            generujDymek(oD.d2);
+                                            generujDymek(obecnyDymek.d2);
                                         }
                                         break;
-                                    case "robione"://c) Czy jest obecnie wykonywane zadanie o wskazanym indeksie? lk1[3]
+                                    case "robione"://c) Czy jest obecnie wykonywane zadanie o wskazanym indeksie? skladowe[3]
                                         for (int i = 0; i < g.mz.zd.obecneZadania.Count; i++)
                                         {
-                                            if (g.mz.zd.obecneZadania[i] == int.Parse(lk1[3]))
+                                            if (g.mz.zd.obecneZadania[i] == int.Parse(skladowe[3]))
                                             {
-                                                generujDymek(oD.d1);
+                                                generujDymek(obecnyDymek.d1);
                                                 return true;
                                             }
                                         }
-                                        generujDymek(oD.d2);
+                                        generujDymek(obecnyDymek.d2);
                                         break;
                                 }
                                 break;
                             case "quiz":
-                                if(Zapisywacz.Wczytaj().quizy[int.Parse(lk1[2])] >= int.Parse(lk1[3]))
+                                if(Zapisywacz.Wczytaj().quizy[int.Parse(skladowe[2])] >= int.Parse(skladowe[3]))
                                 {
-                                    generujDymek(oD.d1);
+                                    generujDymek(obecnyDymek.d1);
                                 } else
                                 {
-                                    generujDymek(oD.d2);
+                                    generujDymek(obecnyDymek.d2);
                                 }
                                 return true;
                         }
@@ -233,25 +233,25 @@ public class Rozmowa3 : MonoBehaviour
                 }
             case "add":
                 {
-                    switch (lk1[1])
+                    switch (skladowe[1])
                     {
                         case "item": //2) Dodaj przedmiot o wskazanym indeksie.
                             {
-                                g.mz.eq.ekwipunek[int.Parse(lk1[2])] = true;
+                                g.mz.eq.ekwipunek[int.Parse(skladowe[2])] = true;
                                 break;
                             }
                         case "zadanie": //3) Dodaj zadanie o wskazanym indeksie i powiąż do niego dymek, jeżeli go nie ma w pamięci
                             {
                                 for (int i = 0; i < g.mz.zd.obecneZadania.Count; i++)
                                 {
-                                    if (g.mz.zd.obecneZadania[i] == int.Parse(lk1[2]))
+                                    if (g.mz.zd.obecneZadania[i] == int.Parse(skladowe[2]))
                                     {
                                         // An already current quest returns false, so the caller
                                         // advances normally, the same as a fresh add.
                                         return false;
                                     }
                                 }
-                                g.mz.zd.obecneZadania.Add(int.Parse(lk1[2]));
+                                g.mz.zd.obecneZadania.Add(int.Parse(skladowe[2]));
                                 break;
                             }
                         default:
@@ -261,18 +261,18 @@ public class Rozmowa3 : MonoBehaviour
                 }
             case "mark":
                 {
-                    switch (lk1[1])
+                    switch (skladowe[1])
                     {
                         case "zadanie": //3) Oznacz jako wykonane o wskazanym indeksie
                             {
                                     for (int i = 0; i < g.mz.zd.obecneZadania.Count; i++)
                                     {
-                                        if (g.mz.zd.obecneZadania[i] == int.Parse(lk1[2]))
+                                        if (g.mz.zd.obecneZadania[i] == int.Parse(skladowe[2]))
                                         {
                                             g.mz.zd.obecneZadania.RemoveAt(i);
                                         }
                                     }
-                                    g.mz.zd.wykonaneZadania[int.Parse(lk1[2])] = true;
+                                    g.mz.zd.wykonaneZadania[int.Parse(skladowe[2])] = true;
                                 break;
                             }
                         default:

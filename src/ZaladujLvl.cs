@@ -86,9 +86,9 @@ public class ZaladujLvl : MonoBehaviour
         }
         timer -= Time.deltaTime;
     }
-    public void Zaladuj_level(string st,bool czyz = true)
+    public void Zaladuj_level(string st,bool czyZapisac = true)
     {
-        if (czyz == true && g != null)
+        if (czyZapisac == true && g != null)
         {
             g.ZapiszPostac();
         }

@@ -6,14 +6,14 @@ using UnityEngine;
 public class ZchowajPoPok : MonoBehaviour
 {
     public GameObject du;
-    bool czyw = false;
+    bool czyUkryto = false;
     // Update is called once per frame
     private void Update()
     {
-        if (!czyw)
+        if (!czyUkryto)
         {
             du.SetActive(false);
-            czyw = true;
+            czyUkryto = true;
         }
     }
 }

@@ -10,7 +10,7 @@ public class mapa : MonoBehaviour
     /// Stays true until the map is solved; after that the panel no longer opens and answers are not
     /// checked again.
     /// </summary>
-    bool t = true;//UWAGA
+    bool nierozwiazana = true;//UWAGA
     public string[] wyniki;
     public InputField[] pola;
     Gracz_TopDown g;
@@ -32,7 +32,7 @@ public class mapa : MonoBehaviour
 
     void Update()
     {
-        if (i.e && t)
+        if (i.e && nierozwiazana)
         {
             o.SetActive(true);
             i.e = false;
@@ -46,7 +46,7 @@ public class mapa : MonoBehaviour
             // pola and wyniki are matched by index.
             if (pola[j].text.ToLower() != wyniki[j]) wsio = false;
         }
-        if(wsio && t)
+        if(wsio && nierozwiazana)
         {
             Rozwiazano();
             // Reloads the save so only this flag changes and other saved fields stay as they are.
@@ -69,7 +69,7 @@ public class mapa : MonoBehaviour
 
     void Rozwiazano()
     {
-        t = false;
+        nierozwiazana = false;
         Debug.Log("Jest ok");
         tlo.sprite = s;
     }
