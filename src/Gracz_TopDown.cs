@@ -259,9 +259,9 @@ public class Gracz_TopDown : MonoBehaviour
 		if(kolejkaLokacji.Count > 0)
 		{
             tekstPaneluLokacji.text = kolejkaLokacji[0];
-			// About 1.57 seconds before the 5-second end, where the fade-out sine starts at 1 and
-			// falls to 0 at ttl = 5.
-			if (ttl > 3.429203539f)
+			// Half pi seconds before the 5-second end the fade-out sine starts at 1, and it falls to
+			// 0 at ttl = 5.
+			if (ttl > 5 - 0.5f * Mathf.PI)
 			{
 				obrazPaneluLokacji.color = new Color(1, 1, 1, Mathf.Sin(Mathf.Clamp(ttl - 5 + Mathf.PI, 0, ttl - 5 + (1.5f * Mathf.PI))));
 				tekstPaneluLokacji.color = new Color(1, 1, 1, Mathf.Sin(Mathf.Clamp(ttl - 5 + Mathf.PI, 0, ttl - 5 + (1.5f * Mathf.PI))));
@@ -305,8 +305,8 @@ public class Gracz_TopDown : MonoBehaviour
 			// Assumes the save array has room for every current quest.
 			zap.zadaniao[i] = mz.zd.obecneZadania[i];
 		}
-		// Fills the remaining slots of the 32-slot array with -1 so stale ids are not reloaded.
-		for (int i = 0; i < 32 - mz.zd.obecneZadania.Count; i++)
+		// Fills the remaining slots of the array with -1 so stale ids are not reloaded.
+		for (int i = 0; i < zap.zadaniao.Length - mz.zd.obecneZadania.Count; i++)
 		{
 			zap.zadaniao[mz.zd.obecneZadania.Count + i] = -1;
 		}
